@@ -71,10 +71,10 @@ namespace ComboDropDownOnSelectionVB
 
 			if (flexGrid1.MouseRow > 0 && flexGrid1.Rows[flexGrid1.MouseRow].Style.Name == "Selected") {
 				flexGrid1.StartEditing(flexGrid1.MouseRow, 2);
-				var obj = flexGrid1.Editor;
+				var editor = flexGrid1.Editor;
 				// Editor is typed as a plain control, so DroppedDown is set by reflection; a
 				// text editor has no such property and is left as it is.
-				obj.GetType().GetProperty("DroppedDown")?.SetValue(obj, true, null);
+				editor.GetType().GetProperty("DroppedDown")?.SetValue(editor, true, null);
 			}
 		}
 
